@@ -21,7 +21,7 @@ namespace UnityEngine.Advertisements
 
 		public static void Initialize(string gameId, bool testMode) => (isInitialized, _gameId, _initTime) = (true, gameId, Time.time);
 
-		public static bool IsReady(string placementId = null) => isInitialized && _gameId != "" && Time.time >= _initTime + 1f;
+		public static bool IsReady(string placementId = null) => isInitialized && !string.IsNullOrEmpty(_gameId) && Time.time >= _initTime + 1f;
 
 		public static void Show(string placementId, ShowOptions options)
 		{
