@@ -8,7 +8,7 @@ public class Mayor : MonoBehaviour
 		Mayor.Instance = this;
 	}
 
-	public void OnMisson(bool onMission)
+	public void OnMission(bool onMission)
 	{
 		this.IsOnMission = onMission;
 	}

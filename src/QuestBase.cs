@@ -61,7 +61,7 @@ public class QuestBase : MonoBehaviour
 		}
 		this.BeginStage(this.Stages[0]);
 		this._questZoneBorder.Init(this, PlayerControl.Instance.transform);
-		Mayor.Instance.OnMisson(true);
+		Mayor.Instance.OnMission(true);
 		QuestManager.Instance.OnQuestStart();
 		if (this._questMarkerObj)
 		{

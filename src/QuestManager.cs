@@ -16,7 +16,7 @@ public class QuestManager : MonoBehaviour
 	public void OnQuestEnded(bool win)
 	{
 		Debug.Log("Quest " + this.CurrentQuest.Id + (win ? " won" : " failed"));
-		Mayor.Instance.OnMisson(false);
+		Mayor.Instance.OnMission(false);
 		this.CurrentQuest = null;
 	}
 
