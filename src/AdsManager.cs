@@ -75,7 +75,6 @@ public class AdsManager : MonoBehaviour
 			AnalyticManager.Instance.UnityInitTime(15f - this._adsTimer);
 		}
 		MenuManager.Instance.SetLoadingProgress(1f);
-		yield break;
 	}
 
 	public void ShowRewardedVideo(RewardedAdPanelScript requester)
@@ -83,7 +82,7 @@ public class AdsManager : MonoBehaviour
 		// Kept so the asynchronous result can reward the right panel; a newer request replaces it.
 		this._lastRequester = requester;
 		ShowOptions showOptions = new ShowOptions();
-		showOptions.resultCallback = new Action<ShowResult>(this.HandleShowResult);
+		showOptions.resultCallback = this.HandleShowResult;
 		if (Advertisement.IsReady("rewardedVideo"))
 		{
 			Advertisement.Show("rewardedVideo", showOptions);

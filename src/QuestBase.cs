@@ -41,7 +41,7 @@ public class QuestBase : MonoBehaviour
 		{
 			return;
 		}
-		this._questMarkerObj = UnityEngine.Object.Instantiate<GameObject>(QuestManager.Instance.QuestStartMarkerPref);
+		this._questMarkerObj = UnityEngine.Object.Instantiate(QuestManager.Instance.QuestStartMarkerPref);
 		this._questMarkerObj.transform.position = this._markerPosition.position;
 		this._questMarkerObj.GetComponent<QuestMarker>().LinkQuest(this);
 	}
@@ -55,7 +55,7 @@ public class QuestBase : MonoBehaviour
 	{
 		// With no stages, Begin does nothing: no zone border, mayor mission state or start
 		// notification.
-		if (!this.Stages.Any<QuestStage>())
+		if (!this.Stages.Any())
 		{
 			return;
 		}
@@ -89,8 +89,7 @@ public class QuestBase : MonoBehaviour
 
 	public virtual void AddStage(StageData stageData)
 	{
-		QuestStage item = new QuestStage(stageData, this);
-		this.Stages.Add(item);
+		this.Stages.Add(new QuestStage(stageData, this));
 	}
 
 	public void OnDialogEnded()
@@ -116,7 +115,7 @@ public class QuestBase : MonoBehaviour
 		// Finishing the last stage ends the quest as a win.
 		if (num >= this.Stages.Count - 1)
 		{
-			base.StartCoroutine(this.End(true, null));
+			base.StartCoroutine(this.End(true));
 			return;
 		}
 		this.BeginStage(this.Stages[num + 1]);
@@ -150,7 +149,6 @@ public class QuestBase : MonoBehaviour
 		{
 			warningObj.SetActive(false);
 		}
-		yield break;
 	}
 
 	public void AddTempStuff(GameObject tempObj)

@@ -16,7 +16,7 @@ public class QuestZoneBorder : MonoBehaviour
 		{
 			return;
 		}
-		this._quest.StartCoroutine(this._quest.End(false, null));
+		this._quest.StartCoroutine(this._quest.End(false));
 	}
 
 	private QuestBase _quest;

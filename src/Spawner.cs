@@ -13,8 +13,7 @@ public class Spawner : MonoBehaviour
 
 	private void Spawn()
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this._somethingToSpawn, base.transform.position, Quaternion.identity);
-		QuestManager.Instance.CurrentQuest.AddTempStuff(gameObject);
+		QuestManager.Instance.CurrentQuest.AddTempStuff(UnityEngine.Object.Instantiate(this._somethingToSpawn, base.transform.position, Quaternion.identity));
 	}
 
 	[SerializeField]
