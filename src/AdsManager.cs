@@ -52,18 +52,18 @@ public class AdsManager : MonoBehaviour
 	private IEnumerator WaitForUnityReady()
 	{
 		// Waits at most 15 seconds. Progress is elapsed over 15, e.g. 6 seconds left gives 0.6.
-		this._adsTimer = 15f;
+		this._adsTimer = AdsManager.AdsReadyTimeout;
 		while (!Advertisement.isInitialized || !Advertisement.IsReady())
 		{
 			this._adsTimer -= Time.deltaTime;
-			MenuManager.Instance.SetLoadingProgress((15f - this._adsTimer) / 15f);
+			MenuManager.Instance.SetLoadingProgress((AdsManager.AdsReadyTimeout - this._adsTimer) / AdsManager.AdsReadyTimeout);
 			if (this._adsTimer <= 0f)
 			{
 				// A timeout still marks ads ready and reports the full 15 seconds.
 				this._adsReady = true;
 				if (AnalyticManager.Instance)
 				{
-					AnalyticManager.Instance.UnityInitTime(15f);
+					AnalyticManager.Instance.UnityInitTime(AdsManager.AdsReadyTimeout);
 				}
 				yield break;
 			}
@@ -72,7 +72,7 @@ public class AdsManager : MonoBehaviour
 		this._adsReady = true;
 		if (AnalyticManager.Instance)
 		{
-			AnalyticManager.Instance.UnityInitTime(15f - this._adsTimer);
+			AnalyticManager.Instance.UnityInitTime(AdsManager.AdsReadyTimeout - this._adsTimer);
 		}
 		MenuManager.Instance.SetLoadingProgress(1f);
 	}
