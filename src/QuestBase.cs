@@ -80,10 +80,10 @@ public class QuestBase : MonoBehaviour
 	{
 		// Stage Id 0 maps to child "Stage 1". BeginStage passes the stage Id while NextStage and
 		// End pass the list index, so Ids must equal list positions. A missing child is skipped.
-		Transform transform = base.transform.Find("Stage " + (stageId + 1));
-		if (transform)
+		Transform stageObjects = base.transform.Find("Stage " + (stageId + 1));
+		if (stageObjects)
 		{
-			transform.gameObject.SetActive(activate);
+			stageObjects.gameObject.SetActive(activate);
 		}
 	}
 
@@ -110,15 +110,15 @@ public class QuestBase : MonoBehaviour
 
 	public void NextStage()
 	{
-		int num = this.Stages.IndexOf(this.CurrentStage);
-		this.ActivateStageObjects(num, false);
+		int stageIndex = this.Stages.IndexOf(this.CurrentStage);
+		this.ActivateStageObjects(stageIndex, false);
 		// Finishing the last stage ends the quest as a win.
-		if (num >= this.Stages.Count - 1)
+		if (stageIndex >= this.Stages.Count - 1)
 		{
 			base.StartCoroutine(this.End(true));
 			return;
 		}
-		this.BeginStage(this.Stages[num + 1]);
+		this.BeginStage(this.Stages[stageIndex + 1]);
 	}
 
 	/// <summary>
@@ -129,8 +129,8 @@ public class QuestBase : MonoBehaviour
 	{
 		if (!win)
 		{
-			int num = this.Stages.IndexOf(this.CurrentStage);
-			this.ActivateStageObjects(num, false);
+			int stageIndex = this.Stages.IndexOf(this.CurrentStage);
+			this.ActivateStageObjects(stageIndex, false);
 			this.CurrentStage.OnQuestFailed();
 			UIManager.Instance.OnMissionFailed(EndType.MissionFailed);
 		}

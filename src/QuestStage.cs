@@ -79,7 +79,7 @@ public class QuestStage
 		UIManager.Instance.ShowQuestLighter(this._quest.Id, this.Id, false);
 	}
 
-	public void OnEventOccurred(string oEventType)
+	public void OnEventOccurred(string eventType)
 	{
 		// Ignoring events after zero makes NextStage run once. A stage with EventsCount 0 or less
 		// never advances.
@@ -87,7 +87,7 @@ public class QuestStage
 		{
 			return;
 		}
-		if (oEventType == this._data.EventType)
+		if (eventType == this._data.EventType)
 		{
 			this._eventsLeft--;
 		}
