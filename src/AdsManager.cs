@@ -109,7 +109,6 @@ public class AdsManager : MonoBehaviour
 			if (AnalyticManager.Instance)
 			{
 				AnalyticManager.Instance.RewardFinished();
-				return;
 			}
 			break;
 		// A skipped video gives no reward.
@@ -120,11 +119,8 @@ public class AdsManager : MonoBehaviour
 			{
 				Appodeal.show(1);
 				this._lastRequester.OnVideoFinished();
-				return;
 			}
 			break;
-		default:
-			return;
 		}
 	}
 
